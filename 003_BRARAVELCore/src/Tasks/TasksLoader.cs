@@ -1,0 +1,18 @@
+using BRARAVEL.Api;
+using BRARAVEL.Api.Common.Tasks;
+using BRARAVEL.Api.Core;
+
+namespace BRARAVEL.Core.Tasks;
+
+public class TasksLoader : Loader
+{
+    public override string Name => "[Core-Tasks] Tasks加载器";
+
+    public override Loader Load()
+    {
+        // One shared token manager is registered for all tasks to look up by id.
+        ObjectFactory.Register<TaskTokenManager>(new TaskTokenManagerDefault());
+        
+        return this;
+    }
+}
