@@ -1,8 +1,6 @@
 using Prism.Mvvm;
-using BRARAVEL.Api.Core.ResultHandles;
 using BRARAVEL.Api.Motion.Control;
 using BRARAVEL.Api.Motion.Driver;
-using BRARAVEL.Api.Motion.Lockers;
 using BRARAVEL.Api.Motion.Model;
 using System.Collections.Generic;
 

@@ -6,8 +6,6 @@ using BRARAVEL.Api.Process.Coords;
 using BRARAVEL.Api.Process.Flows;
 using BRARAVEL.Api.Process.Hosts;
 using BRARAVEL.Api.Process.Stations;
-using BRARAVEL.Api.Process.Stations.Interrupts;
-using BRARAVEL.Api.Process.Stations.Monitors;
 
 namespace BRARAVEL.Api.Process
 {

@@ -38,7 +38,7 @@ public class TaskTokenManagerDefault : TaskTokenManager
     {
         if (taskTokens.TryGetValue(id, out var result))
         {
-            if (result.State != TaskTokenState.StoppedFlag)
+            if (result.State != TaskTokenState.Stopped)
             {
                 return result;
             }
@@ -47,7 +47,7 @@ public class TaskTokenManagerDefault : TaskTokenManager
         var newToken = new TaskToken
         {
             Id = id,
-            State = TaskTokenState.Default
+            State = TaskTokenState.Ready
         };
 
         // Another thread may have stored a token meanwhile; it is overwritten, so the caller

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using BRARAVEL.Api.Common.DB;
-using BRARAVEL.Api.Core.Version.Extension;
 using BRARAVEL.Core.Version.Entity;
 using SqlSugar;
 
@@ -126,9 +125,9 @@ public class VersionControl
         if (!list.Any()) return true;
 
         var flag1 = InsertProjectVersionInfo(projectVersion);
-        // Inserts the full input list, not only the filtered new entries, and each insert runs
-        // separately, so one may succeed while the other fails.
-        var flag2 = InsertModuleVersionInfo(moduleVersions);
+        // Inserts only the filtered new entries, and each insert runs separately, so one may
+        // succeed while the other fails.
+        var flag2 = InsertModuleVersionInfo(list);
 
         return flag1 && flag2;
     }

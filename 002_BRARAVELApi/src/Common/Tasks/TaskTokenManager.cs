@@ -343,6 +343,14 @@ namespace BRARAVEL.Api.Common.Tasks
         }
 
         /// <summary>
+        /// 是否已取消（Cancel 或 Stop 之后，取消源已被取消）
+        /// </summary>
+        public bool IsCancelled()
+        {
+            return CancelSource.IsCancellationRequested;
+        }
+
+        /// <summary>
         /// 是否正在停止
         /// </summary>
         public bool IsStopping()

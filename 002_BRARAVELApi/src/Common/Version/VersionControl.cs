@@ -141,10 +141,9 @@ namespace BRARAVEL.Api.Common.Version
                 return true;
 
             bool result1 = InsertProjectVersionInfo(projectVersion);
-            // Inserts the whole input list, not only needInserts, so already-known modules get
-            // duplicate rows. The project and module inserts are separate commands with no shared
-            // transaction.
-            bool result2 = InsertModuleVersionInfo(moduleVersions);
+            // Inserts only needInserts, so already-known modules are not written again. The
+            // project and module inserts are separate commands with no shared transaction.
+            bool result2 = InsertModuleVersionInfo(needInserts);
             return result1 && result2;
         }
 

@@ -1,8 +1,6 @@
 using Prism.Mvvm;
 using BRARAVEL.Api.Common.Data;
 using BRARAVEL.Api.Common.Types;
-using BRARAVEL.Api.Core.Model;
-using BRARAVEL.Api.Motion.DbModels;
 using BRARAVEL.Api.Motion.Driver;
 using System;
 using System.ComponentModel.DataAnnotations;

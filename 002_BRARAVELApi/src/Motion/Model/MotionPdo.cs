@@ -1,7 +1,5 @@
 using BRARAVEL.Api.Common.Data;
 using BRARAVEL.Api.Common.Types;
-using BRARAVEL.Api.Core.Model;
-using BRARAVEL.Api.Motion.DbModels;
 using System.ComponentModel.DataAnnotations;
 
 namespace BRARAVEL.Api.Motion.Model

@@ -1,4 +1,3 @@
-using BRARAVEL.Api.Core.Model;
 using System.ComponentModel.DataAnnotations;
 
 namespace BRARAVEL.Api.Motion.Model

@@ -17,5 +17,10 @@ namespace BRARAVEL.Api.Process.Cnds
          
 
         }
+
+        public AndCnd(string name, CndContext context, params Cnd[] stepCnds) : this(name, stepCnds)
+        {
+            StepCndContext = context;
+        }
     }
 }

@@ -19,6 +19,11 @@ namespace BRARAVEL.Api.Process.Cnds
         public bool IsVirtual { get; set; }
 
         /// <summary>
+        /// The context that built this node; StepBuilder.Action points its Step at the owning step.
+        /// </summary>
+        public CndContext StepCndContext { get; set; }
+
+        /// <summary>
         /// No initializer here, so a LeafCnd keeps Children null.
         /// </summary>
         public List<Cnd> Children { get; set; }  // 定义子条件集[注：Leaf(叶子)无子节点，其它均有子节点]

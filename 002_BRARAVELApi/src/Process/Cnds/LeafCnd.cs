@@ -15,5 +15,10 @@ namespace BRARAVEL.Api.Process.Cnds
             // Func is null if null is passed; Children is never set and stays null.
             Func = func;
         }
+
+        public LeafCnd(string name, CndContext context, Func<bool> func) : this(name, _ => func())
+        {
+            StepCndContext = context;
+        }
     }
 }

@@ -20,5 +20,10 @@ namespace BRARAVEL.Api.Process.Cnds
 
         }
 
+        public OrCnd(string name, CndContext context, params Cnd[] stepCnds) : this(name, stepCnds)
+        {
+            StepCndContext = context;
+        }
+
     }
 }

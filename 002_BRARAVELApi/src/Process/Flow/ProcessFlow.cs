@@ -1,4 +1,3 @@
-using BRARAVEL.Api.Log;
 using BRARAVEL.Api.Process.Model;
 using System;
 

@@ -8,6 +8,8 @@ namespace BRARAVEL.Api.Process.Flows
     /// </summary>
     public class SequenceStep : Step
     {
+        public override string TypeText => "顺序";
+
         /// <summary>
         /// 子步骤
         /// </summary>

@@ -2,7 +2,6 @@ using Prism.Mvvm;
 using System.Collections.ObjectModel;
 using BRARAVEL.Api.Process.Cnds;
 using BRARAVEL.Api.Process.Lockers;
-using BRARAVEL.Api.Process.Stations.Interrupts;
 
 namespace BRARAVEL.Api.Process.Flows
 {

@@ -68,7 +68,7 @@ namespace BRARAVEL.Api.Process.Flows
                 Id = CommonUtil.StringId(),
                 Name = name,
                 EnterCnd = enterCnd,
-                Action = action
+                Action = action == null ? null : flow => action(flow.Context)
             };
             // Links the condition context back to the step it gates. A condition without a context
             // is accepted and left unlinked.

@@ -7,6 +7,7 @@ using BRARAVEL.Api.Editor.Enum;
 using BRARAVEL.Api.Editor.Models;
 using System;
 using System.Runtime.CompilerServices;
+using ExceptionWrapper = BRARAVEL.Core.Exceptions.ExceptionWrapper;
 
 namespace BRARAVEL.Core.Process.Actions
 {

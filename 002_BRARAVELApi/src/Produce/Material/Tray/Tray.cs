@@ -1,6 +1,5 @@
 using Newtonsoft.Json;
 using Prism.Mvvm;
-using BRARAVEL.Api.Common.CustomEventArgs;
 using BRARAVEL.Api.Common.Logger;
 using System;
 using System.Collections.Generic;
@@ -162,6 +161,7 @@ namespace BRARAVEL.Api.Produce.Material.Tray
             // Id is the first 8 bytes of a new Guid. It is random, not sequential, and may be
             // negative.
             Id = BitConverter.ToInt64(Guid.NewGuid().ToByteArray(), 0);
+            TrayConfiger = trayConfiger;
             TrayType = trayType;
             // Num counts every grid cell, including slots disabled by SiteSwitchs.
             Num = trayConfiger.Number;
@@ -181,6 +181,7 @@ namespace BRARAVEL.Api.Produce.Material.Tray
                         Index = col + row * trayConfiger.Col,
                         ColX = col,
                         RowY = row,
+                        TrayCols = trayConfiger.Col,
                         IntervalX = trayConfiger.XPitch * col,
                         IntervalY = trayConfiger.YPitch * row,
                         Result = siteStatus  //默认的盘状态
@@ -260,8 +261,8 @@ namespace BRARAVEL.Api.Produce.Material.Tray
             _unLocated = 0;
             foreach (var slot in Slots)
             {
-                if (slot.Result == (byte)MatterStatus.Ok) _numOK++;
-                if (slot.Result == (byte)MatterStatus.Ng) _numNG++;
+                if (slot.Result == (byte)MatterStatus.OK) _numOK++;
+                if (slot.Result == (byte)MatterStatus.NG) _numNG++;
                 // Only Located == 0 counts as unlocated. States 1, 3 and 4 are counted as located
                 // here.
                 if (slot.Located == (byte)0) _unLocated++;                

@@ -93,10 +93,10 @@ namespace BRARAVEL.Api.Produce.Material.Tray
         }
 
         /// <summary>
-        /// Starts at MatterStatus.Init. The Tray constructor overwrites it with its siteStatus
+        /// Starts at MatterStatus.UNKNOWN. The Tray constructor overwrites it with its siteStatus
         /// argument.
         /// </summary>
-        private byte _result = (byte)MatterStatus.Init;
+        private byte _result = (byte)MatterStatus.UNKNOWN;
         /// <summary>
         /// 操作结果，初始化为0， points是什么 有NG的 + 该状态的一起包成NG，NG 包括 品位，制程外，OS-TEST 不良等一系列NG
         /// 代码NG - 1001, 代码NG - 1002
@@ -137,7 +137,7 @@ namespace BRARAVEL.Api.Produce.Material.Tray
         public void Set(int index)
         {
             // TrayCols must be positive, or this throws DivideByZeroException. Slots built by Tray
-            // leave it at 0. With TrayCols = 4 and index 9, the result is RowY 2, ColX 1.
+            // get the tray's column count. With TrayCols = 4 and index 9, the result is RowY 2, ColX 1.
             Index = index;
             RowY = index / TrayCols;
             ColX = index % TrayCols;

@@ -1,0 +1,37 @@
+using System.Collections.Generic;
+using BRARAVEL.Api.Produce.Material.Tray;
+using Xunit;
+
+namespace BRARAVEL.Tests
+{
+    public class TrayTests
+    {
+        [Fact]
+        public void InjectedResultsAreCountedAndSlotsKnowTheirGrid()
+        {
+            var config = new TrayConfig { Row = 2, Col = 3 };
+            var tray = new Tray(config, siteStatus: (byte)MatterStatus.TODO);
+
+            tray.Injects(new List<TraySlot>
+            {
+                new TraySlot { ColX = 0, RowY = 0, Result = (byte)MatterStatus.OK, Located = 1, Code = "A1" },
+                new TraySlot { ColX = 2, RowY = 1, Result = (byte)MatterStatus.NG, Located = 1 },
+            });
+            tray.Counts();
+
+            Assert.Same(config, tray.TrayConfiger);
+            Assert.Equal(6, tray.Num);
+            Assert.Equal(1, tray.NumOK);
+            Assert.Equal(1, tray.NumNG);
+            Assert.Equal(4, tray.Unlocated);
+            Assert.Equal("A1", tray.FindNext(MatterStatus.OK).Code);
+            Assert.Equal(1, tray.FindNext(MatterStatus.TODO).Index);
+            Assert.Equal("144442", tray.ToMap());
+
+            var slot = tray.Slots[0];
+            slot.Set(4);
+            Assert.Equal(1, slot.RowY);
+            Assert.Equal(1, slot.ColX);
+        }
+    }
+}
