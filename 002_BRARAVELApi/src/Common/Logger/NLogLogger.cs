@@ -40,7 +40,7 @@ namespace BRARAVEL.Api.Common.Logger
 
         public void Error(string message, Exception ex = null)
         {
-            log.Error(message, ex);
+            log.Error(ex, message);
         }
         public void Error(Exception ex, string message)
         {
@@ -49,7 +49,7 @@ namespace BRARAVEL.Api.Common.Logger
 
         public void Fatal(string message, Exception ex = null)
         {
-            log.Fatal(message, ex);
+            log.Fatal(ex, message);
         }
 
         public void Fatal(Exception ex, string message)

@@ -22,6 +22,14 @@ namespace BRARAVEL.Core.Scheduler.Config
         private readonly SqlSugarClient dbClient = SqlSugarTool.GetConfigDB();
         private readonly IModelConverter<SchedulerConfig, SchedulerEntity> schedulerJobConverter = new SchedulerConfigConverter.SchedulerJobConverter();
 
+        /// <summary>
+        /// Creates the job table on a new config database, as VersionControl does for its tables.
+        /// </summary>
+        public SchedulerConfigStoreImpl()
+        {
+            dbClient.CodeFirst.InitTables<SchedulerEntity>();
+        }
+
         public override ObservableCollection<SchedulerConfig> QuerySchedulerJobs()
         {
             // Rows are ordered by Id to give the collection a stable order.
