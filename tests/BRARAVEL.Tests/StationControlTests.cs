@@ -1,0 +1,86 @@
+using System;
+using System.Collections.Generic;
+using System.Threading;
+using BRARAVEL.Api.Common.Tasks;
+using BRARAVEL.Api.Core;
+using BRARAVEL.Api.Process;
+using BRARAVEL.Api.Process.Actions;
+using BRARAVEL.Api.Process.Flows;
+using BRARAVEL.Api.Process.Stations;
+using BRARAVEL.Core.Process.Stations;
+using Xunit;
+
+namespace BRARAVEL.Tests
+{
+    public class StationControlTests
+    {
+        private class FailingResetAction : IAction
+        {
+            public List<Func<object>> Funcs { get; set; }
+            public List<Action<object>> Actions { get; set; }
+            public void Set(Station station) { }
+            public void Start() { }
+            public void Reset() => throw new InvalidOperationException("cylinder stuck");
+            public void Stop() { }
+            public void Pause() { }
+            public void Resume() { }
+        }
+
+        private static (IStationHubControl hub, Station station) Hub(IAction action = null)
+        {
+            TestApp.Board();
+            ProcessRuntime.GetInstance().TokenManager = ObjectFactory.Resolve<TaskTokenManager>();
+            var manager = new StationManagerDefault();
+            var station = new Station { Id = 7, Name = "Test", Flows = new Dictionary<string, StepFlow>(), Control = new StationControlBase { Action = action } };
+            station.Control.Station = station;
+            manager.Add(station);
+            return (new StationHubControlDefault(manager), station);
+        }
+
+        [Fact]
+        public void HubStartsPausesResumesAndStopsAStationFlow()
+        {
+            int ticks = 0;
+            var root = StepBuilder.Build("Cycle", b => b.Loop("Run", () => false, body => body.Action("Tick", null, ctx => ticks++)));
+            var (hub, station) = Hub();
+            station.Flows["Cycle"] = new StepFlow { Name = "Cycle", StartId = root.Id };
+            station.Flows["Cycle"].Steps.Add(root.Id, root);
+
+            hub.Reset(7);
+            Assert.True(station.Runtime.ResetDone);
+            station.Control.Active("Cycle");
+            hub.Start(7);
+            Assert.Equal(StationStatus.Auto, station.Runtime.Status);
+            TestApp.WaitUntil(() => ticks > 2);
+
+            hub.Pause(7, 2000);
+            Assert.Equal(StationStatus.Paused, station.Runtime.Status);
+            int paused = ticks;
+            Thread.Sleep(100);
+            Assert.Equal(paused, ticks);
+
+            hub.ResumeAll();
+            Assert.Equal(StationStatus.Auto, station.Runtime.Status);
+            TestApp.WaitUntil(() => ticks > paused);
+
+            hub.StopAll(2000);
+            Assert.Equal(StationStatus.Idle, station.Runtime.Status);
+            Assert.Equal(StepFlowStatus.Idle, station.Flows["Cycle"].Status);
+        }
+
+        [Fact]
+        public void FailedResetIsRaisedThroughTheExceptionPolicy()
+        {
+            var (hub, station) = Hub(new FailingResetAction());
+            var board = (BRARAVEL.Core.Machine.MachineBoardControlDefault)ObjectFactory.Resolve<BRARAVEL.Api.Machine.Control.IMachineBoardControl>();
+            int stops = 0;
+            board.StopEvent += () => stops++;
+
+            hub.ResetAll();
+
+            Assert.False(station.Runtime.ResetDone);
+            Assert.True(board.IsAlarm);
+            Assert.Equal(1, stops);
+        }
+    }
+}
