@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading;
 using App.Stations.Primary;
 using App.Stations.Secondary;
@@ -8,6 +9,7 @@ using BRARAVEL.Api.Common.Datetime;
 using BRARAVEL.Api.Common.Logger;
 using BRARAVEL.Api.Common.Tasks;
 using BRARAVEL.Api.Core;
+using BRARAVEL.Api.Core.Scheduler;
 using BRARAVEL.Api.Machine.Control;
 using BRARAVEL.Api.Process;
 using BRARAVEL.Api.Process.Flows;
@@ -16,6 +18,7 @@ using BRARAVEL.Core.Exceptions;
 using BRARAVEL.Core.Machine;
 using BRARAVEL.Core.Process.Stations;
 using BRARAVEL.Core.Scheduler;
+using BRARAVEL.Core.Scheduler.Jobs;
 using BRARAVEL.Core.Tasks;
 
 namespace App.Stations
@@ -90,6 +93,13 @@ namespace App.Stations
             foreach (var loader in Loaders)
                 loader.Start();
 
+            var scheduler = ObjectFactory.Resolve<SchedulerCacher>();
+            log.Info($"[调度中心] 已保存的任务配置: {string.Join(", ", scheduler.SchedulerJobs.Select(j => $"{j.JobKey}({j.CronExpression}, 上次执行 {j.LastFireTime:yyyy-MM-dd HH:mm:ss})"))}");
+            scheduler.InitializeLightScheduler();
+            scheduler.RegisterJob(new LogCleanJob());
+            scheduler.RegisterJob(new DiskMonitorJob());
+            scheduler.Start();
+
             AddStation(1, "NBFM", new EmptyStationControl());
             AddStation(2, "WeightMeasurement", new BypassStationControl());
 
@@ -103,6 +113,7 @@ namespace App.Stations
         {
             ProcessRuntime.GetInstance().Control.StopAll(StationTimeout);
             log.Info("工站已停止");
+            ObjectFactory.Resolve<SchedulerCacher>().Stop();
             foreach (var loader in Loaders)
             {
                 loader.Stop();

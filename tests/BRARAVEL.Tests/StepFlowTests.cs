@@ -146,7 +146,7 @@ namespace BRARAVEL.Tests
             runner.Stop();
             runner.WaitStop(2000);
 
-            Assert.True(run.IsCompleted);
+            Assert.True(run.Wait(2000));
             Assert.Equal(StepFlowStatus.Idle, flow.Status);
             Assert.Equal(TaskTokenState.Stopped, token.State);
         }

@@ -1,3 +1,4 @@
+using BRARAVEL.Api.Common;
 using BRARAVEL.Api.Common.Logger;
 using BRARAVEL.Api.Core;
 using BRARAVEL.Api.Core.Scheduler;
@@ -16,6 +17,8 @@ namespace BRARAVEL.Core.Scheduler.Common
     /// </summary>
     public class JobEntry
     {
+        /// <summary>持久化配置的主键</summary>
+        public long Id { get; set; }
         public IJob Job { get; set; }
         public CronExpression CronExpression { get; set; }
         /// <summary>Cron表达式字符串（用于持久化）</summary>
@@ -63,12 +66,20 @@ namespace BRARAVEL.Core.Scheduler.Common
 
             // 从持久化存储读取已保存的配置
             var savedConfig = schedulerCacher.GetSchedulerConfig(job.JobKey);
+            // A job seen for the first time gets its own row, so later saves update it by Id.
+            if (savedConfig == null)
+            {
+                savedConfig = new SchedulerConfig { Id = CommonUtil.LongId(), JobKey = job.JobKey, CronExpression = job.DefaultCron, IsEnabled = true, LastFireTime = DateTime.Now };
+                schedulerConfigStore.InsertSchedulerJobs(new ObservableCollection<SchedulerConfig>() { savedConfig });
+                schedulerCacher.SchedulerJobs.Add(savedConfig);
+            }
             // Stored settings take priority; the job's DefaultCron applies only when no saved
             // config exists.
             string cronStr = savedConfig?.CronExpression ?? job.DefaultCron;
 
             var entry = new JobEntry
             {
+                Id = savedConfig.Id,
                 Job = job,
                 CronExpression = new CronExpression(cronStr),
                 CronString = cronStr,
@@ -146,6 +157,7 @@ namespace BRARAVEL.Core.Scheduler.Common
                             {
                                 new SchedulerConfig
                                 {
+                                    Id = entry.Id,
                                     JobKey = entry.Job.JobKey,
                                     CronExpression = entry.CronString,
                                     IsEnabled = entry.IsEnabled,
@@ -235,6 +247,7 @@ namespace BRARAVEL.Core.Scheduler.Common
             {
                 new SchedulerConfig
                 {
+                    Id = entry.Id,
                     JobKey = jobKey,
                     CronExpression = newCron,
                     IsEnabled = entry.IsEnabled,
@@ -268,6 +281,7 @@ namespace BRARAVEL.Core.Scheduler.Common
             {
                 new SchedulerConfig
                 {
+                    Id = entry.Id,
                     JobKey = jobKey,
                     CronExpression = entry.CronString,
                     IsEnabled = enabled,
