@@ -28,6 +28,13 @@ namespace BRARAVEL.Tests
             Assert.Equal(1, tray.FindNext(MatterStatus.TODO).Index);
             Assert.Equal("144442", tray.ToMap());
 
+            var next = tray.Slots[4];
+            tray.FindNext(ref next);
+            Assert.Equal(5, next.Index);
+            tray.FindNext(ref next);
+            Assert.Null(next);
+            Assert.False(new Tray(new TrayConfig { Row = 1, Col = 2, SiteSwitchs = new List<bool> { true, false } }).Slots[1].IsEnable);
+
             var slot = tray.Slots[0];
             slot.Set(4);
             Assert.Equal(1, slot.RowY);
