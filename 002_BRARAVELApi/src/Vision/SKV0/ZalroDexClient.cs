@@ -36,7 +36,7 @@ namespace BRARAVEL.Api.Vision.SKV0
             // The reply is left unread on the socket here; a caller reads it later through
             // GetResult on the same client.
             this.clientBase.Request(zalroDexRequest.ToRequest(), isOnlySend);
-            return null;
+            return Task.CompletedTask;
         }
         //发送同步等待
         public Task Request(string moduleCode, string functionCode, string productCode, List<string> parameters = null, Action<ZalroDexProtocol> resultAction = null)
@@ -57,7 +57,7 @@ namespace BRARAVEL.Api.Vision.SKV0
             {
                 resultAction?.Invoke(zalroDexRequest.FromResponse(response));
             });
-            return null;
+            return Task.CompletedTask;
         }
 
         private static readonly Common.Logger.ILogger log = Common.Logger.LogFactory.Get();
@@ -119,7 +119,7 @@ namespace BRARAVEL.Api.Vision.SKV0
             }
             else
             {
-                return null;
+                return Task.CompletedTask;
             }
         }
     }

@@ -22,7 +22,7 @@ namespace BRARAVEL.Api.Vision.SKV0
         {
             this.TIMEOUT = timeout;
             this.Port = port;
-            this.client = new TCPClient(Address, Port) { KeepAlived = true };
+            this.client = new TCPClient(Address, Port) { KeepAlived = true, ReceiveTimeout = timeout };
         }
         public TCPClient Connect(int mills)
         {
