@@ -11,12 +11,16 @@ using BRARAVEL.Api.Common.Tasks;
 using BRARAVEL.Api.Core;
 using BRARAVEL.Api.Core.Scheduler;
 using BRARAVEL.Api.Machine.Control;
+using BRARAVEL.Api.Motion;
 using BRARAVEL.Api.Process;
 using BRARAVEL.Api.Process.Flows;
 using BRARAVEL.Api.Process.Stations;
+using BRARAVEL.Api.Recipe;
 using BRARAVEL.Core.Exceptions;
 using BRARAVEL.Core.Machine;
+using BRARAVEL.Core.Motion;
 using BRARAVEL.Core.Process.Stations;
+using BRARAVEL.Core.Recipe;
 using BRARAVEL.Core.Scheduler;
 using BRARAVEL.Core.Scheduler.Jobs;
 using BRARAVEL.Core.Tasks;
@@ -89,6 +93,8 @@ namespace App.Stations
             };
             board.ClearAction = () => board.IsAlarm = false;
             ObjectFactory.Register<IMachineBoardControl>(board);
+            ObjectFactory.Register<MotionCacher>(new MotionCacherDefault());
+            ObjectFactory.Register<RecipeCacher>(new RecipeCacherDefault());
 
             foreach (var loader in Loaders)
                 loader.Start();

@@ -26,7 +26,7 @@ namespace BRARAVEL.Core.Process.Actions
                 // Each pass runs the scene from startFrom. After a failure, the failed part is
                 // handed to the retry action and the next run starts with the part after it.
                 ActionSceneExecResult executeResult = Executor.RunScene(methodName, startFrom);
-                if (executeResult.Result == ActionSceneResult.GlobalStop)
+                if (executeResult.Result != ActionSceneResult.Failed)
                 {
                     return executeResult;
                 }
@@ -42,8 +42,8 @@ namespace BRARAVEL.Core.Process.Actions
                     {
                         ActionPartExecResult partExecResult = Executor.RetryPart(methodName, failedPartIndex);
                         // The retry action returns true only when the retried part ends with
-                        // GlobalStop.
-                        return partExecResult.Result == ActionPartResult.GlobalStop;
+                        // Success.
+                        return partExecResult.Result == ActionPartResult.Success;
                     }
                 };
                 ExceptionWrapper.Throws(exceptionBase, "CommonExceptionsView");
