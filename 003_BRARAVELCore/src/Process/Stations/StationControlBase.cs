@@ -38,13 +38,7 @@ namespace BRARAVEL.Core.Process.Stations
             }
             catch (Exception ex)
             {
-                ExceptionWrapper.Throws(new ProcessException
-                {
-                    Type = ProcessException.Reset_Fail,
-                    StationId = Station.Id,
-                    Detail = $"[{Station.Name}] 复位失败: {ex.Message}",
-                    EncounterTime = DateTime.Now
-                });
+                Raise(ProcessException.Reset_Fail, $"复位失败: {ex.Message}");
             }
         }
 
@@ -94,14 +88,19 @@ namespace BRARAVEL.Core.Process.Stations
             }
             catch (Exception ex)
             {
-                ExceptionWrapper.Throws(new ProcessException
-                {
-                    Type = ProcessException.Start_Fail,
-                    StationId = Station.Id,
-                    Detail = $"[{Station.Name}] 启动失败: {ex.Message}",
-                    EncounterTime = DateTime.Now
-                });
+                Raise(ProcessException.Start_Fail, $"启动失败: {ex.Message}");
             }
+        }
+
+        private void Raise(int type, string detail)
+        {
+            ExceptionWrapper.Throws(new ProcessException
+            {
+                Type = type,
+                StationId = Station.Id,
+                Detail = $"[{Station.Name}] {detail}",
+                EncounterTime = DateTime.Now
+            });
         }
 
         public virtual void Pause()
