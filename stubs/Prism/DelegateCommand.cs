@@ -18,7 +18,5 @@ namespace Prism.Commands
         public bool CanExecute(object parameter) => true;
 
         public void Execute(object parameter) => _execute();
-
-        public void RaiseCanExecuteChanged() => CanExecuteChanged?.Invoke(this, EventArgs.Empty);
     }
 }

@@ -13,7 +13,6 @@ namespace VisionServer
     public class VisionServerStandIn : IDisposable
     {
         private readonly TcpListener listener;
-        private int requests;
 
         /// <summary>Port 0 takes a free port; Port tells which.</summary>
         public VisionServerStandIn(int port = 0)
@@ -26,14 +25,11 @@ namespace VisionServer
 
         public int Port { get; }
 
-        /// <summary>Requests answered so far.</summary>
-        public int Requests => requests;
-
         /// <summary>Sends acknowledgement and result in one write, as one packet.</summary>
         public bool Combined { get; set; }
 
         /// <summary>Milliseconds between the acknowledgement and the result when they go apart.</summary>
-        public int ResultDelay { get; set; } = 100;
+        private const int ResultDelay = 100;
 
         public static void Main(string[] args)
         {
@@ -98,7 +94,6 @@ namespace VisionServer
             var reply = $"SKV0,R,{head[2]},{head[3]},{head[4]},{head[5]},0000,#,";
             var ack = reply + ",$";
             var result = reply + body + ",$";
-            Interlocked.Increment(ref requests);
             if (Combined)
             {
                 Write(stream, ack + result);

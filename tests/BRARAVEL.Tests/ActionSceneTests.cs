@@ -3,6 +3,7 @@ using System.Threading.Tasks;
 using BRARAVEL.Api.Common.Tasks;
 using BRARAVEL.Api.Core;
 using BRARAVEL.Api.Core.Exceptions;
+using BRARAVEL.Api.Editor.Config;
 using BRARAVEL.Api.Editor.Control;
 using BRARAVEL.Api.Editor.Enum;
 using BRARAVEL.Api.Editor.Models;
@@ -74,6 +75,7 @@ namespace BRARAVEL.Tests
         public void FailedPartIsRetriedAndTheSceneGoesOnAfterIt()
         {
             var token = Running();
+            TestApp.Configure(EditorException.ActionScene_Run, 1);
             var original = ObjectFactory.Resolve<ExceptionCacher>();
             var dialogs = new DialogCacher { Exceptions = original.Exceptions };
             ObjectFactory.Register<ExceptionCacher>(dialogs);

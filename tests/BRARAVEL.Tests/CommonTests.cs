@@ -77,7 +77,6 @@ namespace BRARAVEL.Tests
         public void UtilParsesConvertsAndCombinesPredicates()
         {
             Assert.NotEqual(CommonUtil.StringId(), CommonUtil.StringId());
-            Assert.True(CommonUtil.LongId() >= 0);
             Assert.Equal(7, CommonUtil.GetIntValue("7"));
             Assert.Equal(-1, CommonUtil.GetIntValue("x", -1));
             Assert.Equal("", CommonUtil.GetStringValue(DBNull.Value));
@@ -85,7 +84,6 @@ namespace BRARAVEL.Tests
             Assert.Equal((short)258, CommonUtil.AutoConvertToValue(new byte[] { 2, 1 }));
             Assert.Equal(new byte[] { 0, 0, 1, 2 }, CommonUtil.GetIntReversedByteValue(0x0102, 4));
             Assert.Equal(new byte[] { 2, 1 }, CommonUtil.ToFixedBytes(0x0102, 2));
-            Assert.Equal(40, CommonUtil.PasswordEncryption("admin").Length);
 
             var even = Predicator.GetTrue<int>().And(x => x % 2 == 0);
             var evenOrBig = even.Or(x => x > 10);

@@ -14,6 +14,9 @@ namespace BRARAVEL.Tests
         public void ConfiguredLevelDrivesTheBoard()
         {
             var board = TestApp.Board();
+            TestApp.Configure(ProcessException.Start_Fail, 4);
+            TestApp.Configure(VisionException.Conn_Fail, 2);
+            TestApp.Configure(ProcessException.Action_Interrupt, 1);
             int stops = 0, pauses = 0, pausedStation = 0;
             board.StopEvent += () => stops++;
             board.PauseEvent += () => pauses++;
@@ -72,6 +75,7 @@ namespace BRARAVEL.Tests
         public void ApiWrapperAppliesTheConfiguredLevelAndStopsOnOthers()
         {
             var board = TestApp.Board();
+            TestApp.Configure(784, 1);
             int paused = 0, stops = 0;
             board.PauseOneAction = id => paused = id;
             board.StopEvent += () => stops++;

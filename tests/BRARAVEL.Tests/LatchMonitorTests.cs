@@ -40,9 +40,10 @@ namespace BRARAVEL.Tests
             var loader = new TasksLoader();
             loader.Load();
             var monitor = ObjectFactory.Resolve<LatchTaskMonitor>();
-            Assert.IsType<LatchTaskMonitorDefault>(monitor);
+            monitor.AddTask("door", () => true, mode: LatchMode.AND);
             loader.Start();
-            loader.Stop();
+            // The loader's monitor polls every 5 s.
+            TestApp.WaitUntil(() => monitor.GetResult("door") == 1, 6000);
             loader.Unload();
         }
     }

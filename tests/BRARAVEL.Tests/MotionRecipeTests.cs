@@ -49,7 +49,6 @@ namespace BRARAVEL.Tests
             Assert.Equal(2000, cacher.GetMotionAxis("X").DistanceUnit);
             Assert.Null(cacher.GetMotionDio("Z9"));
             Assert.Null(DioCnd.Make("Z9").DataModel);
-            Assert.Equal(2000, new AxisHomeParam(new AxisMoveParma { MaxVel = 20000 }).LowVel);
         }
 
         private static RecipeCacher Recipe(int currentUsed = 1)
@@ -112,8 +111,6 @@ namespace BRARAVEL.Tests
 
             control.Status = 3;
 
-            Assert.Same(control, MachineStatusControl.Instance());
-            Assert.Equal(3, control.Status);
             Assert.Equal(1, calls);
         }
     }

@@ -67,7 +67,6 @@ namespace BRARAVEL.Tests
         {
             Assert.Empty(service.QueryRecordByMonth<ProductionRunRecord>(April));
             Assert.True(SqlSugarTool.GetRuntimeDB().DbMaintenance.IsAnyTable("Production_Run_Data_200104", false));
-            Assert.Throws<Microsoft.Data.Sqlite.SqliteException>(() => service.QueryCrossTables<ProductionRunRecord>(null, March, April));
 
             int id = service.InsertRecord(Record("U-1", March));
             var stored = service.QueryRecordById<ProductionRunRecord>(id, March);

@@ -83,6 +83,7 @@ namespace BRARAVEL.Tests
         public void DiskMonitorWithNoDriveReportsCritical()
         {
             var board = TestApp.Board();
+            TestApp.Configure(512, 2, "V006");
             int pauses = 0;
             board.PauseEvent += () => pauses++;
 

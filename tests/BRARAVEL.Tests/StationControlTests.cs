@@ -4,6 +4,7 @@ using System.Threading;
 using BRARAVEL.Api.Common.Tasks;
 using BRARAVEL.Api.Core;
 using BRARAVEL.Api.Process;
+using BRARAVEL.Api.Process.Config;
 using BRARAVEL.Api.Process.Actions;
 using BRARAVEL.Api.Process.Flows;
 using BRARAVEL.Api.Process.Stations;
@@ -72,6 +73,7 @@ namespace BRARAVEL.Tests
         public void FailedResetIsRaisedThroughTheExceptionPolicy()
         {
             var (hub, station) = Hub(new FailingResetAction());
+            TestApp.Configure(ProcessException.Reset_Fail, 4);
             var board = (BRARAVEL.Core.Machine.MachineBoardControlDefault)ObjectFactory.Resolve<BRARAVEL.Api.Machine.Control.IMachineBoardControl>();
             int stops = 0;
             board.StopEvent += () => stops++;

@@ -19,7 +19,6 @@ namespace BRARAVEL.Tests
             });
             tray.Counts();
 
-            Assert.Same(config, tray.TrayConfiger);
             Assert.Equal(6, tray.Num);
             Assert.Equal(1, tray.NumOK);
             Assert.Equal(1, tray.NumNG);

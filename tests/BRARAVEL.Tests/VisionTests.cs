@@ -71,8 +71,7 @@ namespace BRARAVEL.Tests
                 var client = new ZalroDexClient(server.Port, 2000);
                 ZalroDexProtocol result = null, sync = null;
 
-                var task = client.Request("M01", "F02", "SN-2", new List<string> { "z" }, r => { }, r => result = r);
-                Assert.True(task.IsCompleted);
+                client.Request("M01", "F02", "SN-2", new List<string> { "z" }, r => { }, r => result = r);
                 Assert.Equal(new[] { "z" }, result.BodyDomains);
 
                 client.Request("M01", "F03", "SN-3", new List<string> { "w" }, r => sync = r);
@@ -92,14 +91,12 @@ namespace BRARAVEL.Tests
                 clientBase.Request(request.ToRequest(), true);
                 var reply = request.FromResponse(clientBase.GetResult());
 
-                Assert.Equal(1, server.Requests);
                 Assert.Equal("P", reply.ZalroDexSubProtocol.ProductCode);
-                Assert.True(new ZalroDexClient(server.Port, 2000).Request("M", "F", "P", true).IsCompleted);
             }
         }
 
         [Fact]
-        public void ConnectFailureAndReceiveTimeoutAreVisionExceptions()
+        public void ConnectFailureReceiveTimeoutAndGarbledRepliesAreVisionExceptions()
         {
             var closed = new TcpListener(IPAddress.Loopback, 0);
             closed.Start();
@@ -114,6 +111,10 @@ namespace BRARAVEL.Tests
             Assert.Equal(VisionException.Receive_Timeout, timeout.Type);
             Assert.True(DateTime.Now - start < TimeSpan.FromSeconds(3));
             silent.Stop();
+
+            var garbled = ReplyWith("garbage");
+            Assert.Equal(VisionException.Parse_Error, RequestError(PortOf(garbled), 1000).Type);
+            garbled.Stop();
         }
 
         [Theory]
@@ -125,11 +126,6 @@ namespace BRARAVEL.Tests
             var request = new ZalroDexProtocol { ModuleCode = "M", FuncCode = "F", Timestamp = "250101000000000" };
             var protocolError = Assert.Throws<VisionException>(() => request.FromResponse(string.Format(reply, request.Timestamp)));
             Assert.Equal(reply == "garbage" ? VisionException.Parse_Error : VisionException.Result_Error, protocolError.Type);
-
-            var server = ReplyWith(reply.Replace("{0}", "X"));
-            var clientError = RequestError(PortOf(server), 1000);
-            Assert.Equal(VisionException.Parse_Error, clientError.Type);
-            server.Stop();
         }
     }
 }

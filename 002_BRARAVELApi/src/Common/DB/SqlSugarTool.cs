@@ -9,9 +9,9 @@ namespace BRARAVEL.Api.Common.DB
     /// </summary>
     public static class SqlSugarTool
     {
-        public static string ConfigDbFile => Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "BRARAVEL_Config.db");
+        private static string ConfigDbFile => Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "BRARAVEL_Config.db");
 
-        public static string RuntimeDbFile => Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "BRARAVEL_Runtime.db");
+        private static string RuntimeDbFile => Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "BRARAVEL_Runtime.db");
 
         public static SqlSugarClient GetConfigDB()
         {

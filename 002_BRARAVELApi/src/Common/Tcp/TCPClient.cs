@@ -10,18 +10,16 @@ namespace BRARAVEL.Api.Common.Tcp
     /// </summary>
     public class TCPClient
     {
+        private readonly string host;
+        private readonly int port;
         private TcpClient client;
         private NetworkStream stream;
 
         public TCPClient(string host, int port)
         {
-            Host = host;
-            Port = port;
+            this.host = host;
+            this.port = port;
         }
-
-        public string Host { get; }
-
-        public int Port { get; }
 
         /// <summary>
         /// 是否开启 TCP KeepAlive
@@ -49,9 +47,10 @@ namespace BRARAVEL.Api.Common.Tcp
         /// </summary>
         public void Connect()
         {
-            Close();
+            stream?.Dispose();
+            client?.Close();
             client = new TcpClient { ReceiveTimeout = ReceiveTimeout };
-            client.Connect(Host, Port);
+            client.Connect(host, port);
             client.Client.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.KeepAlive, KeepAlived);
             stream = client.GetStream();
         }
@@ -61,8 +60,6 @@ namespace BRARAVEL.Api.Common.Tcp
         /// </summary>
         public void Clear()
         {
-            if (stream == null)
-                return;
             var buffer = new byte[4096];
             while (client.Available > 0)
                 stream.Read(buffer, 0, Math.Min(buffer.Length, client.Available));
@@ -70,8 +67,6 @@ namespace BRARAVEL.Api.Common.Tcp
 
         public void Send(string message, bool utf8)
         {
-            if (stream == null)
-                throw new InvalidOperationException($"TCPClient {Host}:{Port} is not connected.");
             var bytes = TextEncoding(utf8).GetBytes(message);
             stream.Write(bytes, 0, bytes.Length);
             stream.Flush();
@@ -82,21 +77,11 @@ namespace BRARAVEL.Api.Common.Tcp
         /// </summary>
         public string Recevie(bool utf8)
         {
-            if (stream == null)
-                throw new InvalidOperationException($"TCPClient {Host}:{Port} is not connected.");
             var buffer = new byte[8192];
             int count = stream.Read(buffer, 0, buffer.Length);
             if (count == 0)
                 throw new SocketException((int)SocketError.ConnectionReset);
             return TextEncoding(utf8).GetString(buffer, 0, count);
-        }
-
-        public void Close()
-        {
-            stream?.Dispose();
-            client?.Close();
-            stream = null;
-            client = null;
         }
 
         private static Encoding TextEncoding(bool utf8)

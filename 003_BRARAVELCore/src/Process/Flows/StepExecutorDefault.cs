@@ -20,12 +20,11 @@ namespace BRARAVEL.Core.Process.Flows
         private static readonly int EnterInterval = 20;
 
         private readonly Func<TaskToken> taskToken;
-        private readonly ICndEvaluator evaluator;
+        private readonly ICndEvaluator evaluator = new CndEvaluatorDefault();
 
-        public StepExecutorDefault(Func<TaskToken> taskToken, ICndEvaluator evaluator = null)
+        public StepExecutorDefault(Func<TaskToken> taskToken)
         {
             this.taskToken = taskToken;
-            this.evaluator = evaluator ?? new CndEvaluatorDefault();
         }
 
         /// <summary>

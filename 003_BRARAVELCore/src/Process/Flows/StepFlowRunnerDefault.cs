@@ -3,7 +3,6 @@ using System.Linq;
 using System.Threading;
 using BRARAVEL.Api.Common.Logger;
 using BRARAVEL.Api.Common.Tasks;
-using BRARAVEL.Api.Process.Cnds;
 using BRARAVEL.Api.Process.Flows;
 using BRARAVEL.Api.Process.Stations;
 
@@ -23,9 +22,9 @@ namespace BRARAVEL.Core.Process.Flows
         private readonly ManualResetEventSlim idle = new ManualResetEventSlim(true);
         private StepFlow current;
 
-        public StepFlowRunnerDefault(ICndEvaluator evaluator = null)
+        public StepFlowRunnerDefault()
         {
-            executor = new StepExecutorDefault(() => TaskToken, evaluator);
+            executor = new StepExecutorDefault(() => TaskToken);
         }
 
         public Station Station { get; set; }
