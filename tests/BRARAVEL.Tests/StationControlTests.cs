@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Threading;
+using App.Stations;
 using BRARAVEL.Api.Common.Tasks;
 using BRARAVEL.Api.Core;
 using BRARAVEL.Api.Process;
@@ -38,14 +39,21 @@ namespace BRARAVEL.Tests
             return (new StationHubControlDefault(manager), station);
         }
 
+        private static StepFlow Add(Station station, string name, Step root)
+        {
+            var flow = new StepFlow { Name = name, StartId = root.Id };
+            flow.Steps.Add(root.Id, root);
+            station.Flows[name] = flow;
+            return flow;
+        }
+
         [Fact]
         public void HubStartsPausesResumesAndStopsAStationFlow()
         {
             int ticks = 0;
             var root = StepBuilder.Build("Cycle", b => b.Loop("Run", () => false, body => body.Action("Tick", null, ctx => ticks++)));
             var (hub, station) = Hub();
-            station.Flows["Cycle"] = new StepFlow { Name = "Cycle", StartId = root.Id };
-            station.Flows["Cycle"].Steps.Add(root.Id, root);
+            Add(station, "Cycle", root);
 
             hub.Reset(7);
             Assert.True(station.Runtime.ResetDone);
@@ -67,6 +75,77 @@ namespace BRARAVEL.Tests
             hub.StopAll(2000);
             Assert.Equal(StationStatus.Idle, station.Runtime.Status);
             Assert.Equal(StepFlowStatus.Idle, station.Flows["Cycle"].Status);
+        }
+
+        [Fact]
+        public void StartWhileRunningKeepsTheRunningWorker()
+        {
+            var (hub, station) = Hub();
+            Add(station, "Cycle", StepBuilder.Build("Cycle", b => b.Loop("Run", () => false, body => body.Action("Tick", null, ctx => { }))));
+            station.Control.Active("Cycle");
+            hub.Start(7);
+            var runner = station.Runtime.StepFlowRunner;
+
+            hub.Start(7);
+
+            Assert.Same(runner, station.Runtime.StepFlowRunner);
+            hub.StopAll(2000);
+        }
+
+        [Fact]
+        public void PauseThatTimesOutIsNotShownAsAutoAndALaterResumeGoesOn()
+        {
+            int ticks = 0;
+            var (hub, station) = Hub();
+            Add(station, "Slow", StepBuilder.Build("Slow", b => b.Loop("Run", () => false, body => body.Action("Press", null, ctx => { Thread.Sleep(300); ticks++; }))));
+            station.Control.Active("Slow");
+            hub.Start(7);
+            TestApp.WaitUntil(() => ticks > 0);
+
+            hub.Pause(7, 10);
+            hub.Resume(7);
+            Assert.Equal(StationStatus.Paused, station.Runtime.Status);
+            TestApp.WaitUntil(() => station.Runtime.TaskToken.IsPaused());
+            int paused = ticks;
+            hub.Resume(7);
+
+            Assert.Equal(StationStatus.Auto, station.Runtime.Status);
+            Assert.Equal(StepFlowStatus.Running, station.Flows["Slow"].Status);
+            TestApp.WaitUntil(() => ticks > paused);
+            hub.StopAll(2000);
+        }
+
+        [Fact]
+        public void ActivatingAnUnknownFlowThrowsAndKeepsTheActiveOne()
+        {
+            var (_, station) = Hub();
+            var flow = Add(station, "Cycle", StepBuilder.Build("Cycle", b => b.Action("Tick", null, ctx => { })));
+            station.Control.Active("Cycle");
+
+            Assert.Throws<KeyNotFoundException>(() => station.Control.Active("Nope"));
+
+            Assert.True(flow.IsActived);
+            Assert.Same(flow, station.Runtime.ActiveFlow);
+        }
+
+        /// <summary>
+        /// The exception policy stops all stations from the failing worker's own thread.
+        /// </summary>
+        [Fact]
+        public void FlowThatThrowsEndsFaultedAndTheStopItRaisesDoesNotWaitOnItsWorker()
+        {
+            Program.Start();
+            var station = ProcessRuntime.GetInstance().Manager.Get(1);
+            TestApp.WaitUntil(() => station.Runtime.Status == StationStatus.Idle);
+            var root = StepBuilder.Build("Feed", b => b.Action("Tick", null, ctx => { }));
+            var flow = Add(station, "Feed", root);
+            flow.Transitions.Add(new StepTransition { FromStepId = root.Id, ToStepId = root.Id, Condition = (ctx, result) => throw new InvalidOperationException("sensor unplugged") });
+            station.Control.Active("Feed");
+
+            station.Control.Start();
+
+            TestApp.WaitUntil(() => flow.Status == StepFlowStatus.Faulted && station.Runtime.Status == StationStatus.Idle, Program.StationTimeout / 2);
+            Program.Stop();
         }
 
         [Fact]

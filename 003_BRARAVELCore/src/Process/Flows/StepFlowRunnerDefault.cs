@@ -11,8 +11,9 @@ namespace BRARAVEL.Core.Process.Flows
     /// <summary>
     /// Runs a step flow from StartId on the calling thread. After each step the first transition
     /// from it whose Condition is null or true is taken; with none the flow ends, Faulted when the
-    /// last step failed. Pause and Stop signal the task token; the worker halts at its next wait
-    /// point.
+    /// last step failed. An exception other than a stop faults the flow and is passed on. Pause and
+    /// Stop signal the task token; the worker halts at its next wait point, and the flow's status
+    /// returns to Running only once the token runs again.
     /// </summary>
     public class StepFlowRunnerDefault : IStepFlowRunner
     {
@@ -64,6 +65,11 @@ namespace BRARAVEL.Core.Process.Flows
                 stepFlow.Status = StepFlowStatus.Idle;
                 log.Info($"[{Station?.Name}] 流程[{stepFlow.Name}]已停止");
             }
+            catch (Exception)
+            {
+                stepFlow.Status = StepFlowStatus.Faulted;
+                throw;
+            }
             finally
             {
                 idle.Set();
@@ -88,7 +94,7 @@ namespace BRARAVEL.Core.Process.Flows
         public void Resume()
         {
             TaskToken?.Resume();
-            if (current != null && current.Status == StepFlowStatus.Paused)
+            if (current != null && current.Status == StepFlowStatus.Paused && TaskToken?.State == TaskTokenState.Running)
                 current.Status = StepFlowStatus.Running;
         }
 

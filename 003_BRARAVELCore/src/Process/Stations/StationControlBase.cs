@@ -1,6 +1,7 @@
 using System;
 using System.Threading.Tasks;
 using BRARAVEL.Api.Common.Logger;
+using BRARAVEL.Api.Common.Tasks;
 using BRARAVEL.Api.Process;
 using BRARAVEL.Api.Process.Actions;
 using BRARAVEL.Api.Process.Config;
@@ -13,6 +14,7 @@ namespace BRARAVEL.Core.Process.Stations
     /// <summary>
     /// 站点控制基类：复位、激活流程、启动（在工作线程上运行激活的流程）、暂停、恢复、停止。
     /// 复位或启动失败时以 ProcessException 经 ExceptionWrapper 抛出。
+    /// 站点状态跟随令牌：令牌仍在暂停中时不回到 Auto。
     /// </summary>
     public class StationControlBase : IStationControl
     {
@@ -47,16 +49,23 @@ namespace BRARAVEL.Core.Process.Stations
         /// </summary>
         public virtual void Active(string flowName)
         {
+            var active = Station.Flows[flowName];
             foreach (var flow in Station.Flows.Values)
                 flow.IsActived = flow.Name == flowName;
-            Station.Runtime.ActiveFlow = Station.Flows[flowName];
+            Station.Runtime.ActiveFlow = active;
         }
 
         /// <summary>
-        /// 启动站点：重启站点令牌，在工作线程上运行激活的流程，流程结束后回到 Idle
+        /// 启动站点：重启站点令牌，在工作线程上运行激活的流程，流程结束后回到 Idle。
+        /// 工作线程未结束时只记录警告。
         /// </summary>
         public virtual void Start()
         {
+            if (!worker.IsCompleted)
+            {
+                log.Warn($"[{Station.Name}] 正在运行, 不能重复启动");
+                return;
+            }
             try
             {
                 var runtime = Station.Runtime;
@@ -70,7 +79,7 @@ namespace BRARAVEL.Core.Process.Stations
                 runtime.Status = StationStatus.Auto;
                 var flow = runtime.ActiveFlow;
                 log.Info($"[{Station.Name}] 启动, 流程: {flow?.Name ?? "无"}");
-                worker = Task.Run(() =>
+                worker = new Task(() =>
                 {
                     try
                     {
@@ -85,6 +94,7 @@ namespace BRARAVEL.Core.Process.Stations
                         runtime.Status = StationStatus.Idle;
                     }
                 });
+                worker.Start();
             }
             catch (Exception ex)
             {
@@ -120,7 +130,7 @@ namespace BRARAVEL.Core.Process.Stations
         {
             Station.Runtime.StepFlowRunner?.Resume();
             Action?.Resume();
-            if (Station.Runtime.Status == StationStatus.Paused)
+            if (Station.Runtime.Status == StationStatus.Paused && Station.Runtime.TaskToken?.State == TaskTokenState.Running)
                 Station.Runtime.Status = StationStatus.Auto;
         }
 
@@ -132,8 +142,12 @@ namespace BRARAVEL.Core.Process.Stations
 
         public virtual void WaitStop(int timeout)
         {
-            Station.Runtime.StepFlowRunner?.WaitStop(timeout);
-            worker.Wait(timeout);
+            // A stop raised on the worker itself (through ExceptionWrapper) does not wait for it.
+            if (Task.CurrentId != worker.Id)
+            {
+                Station.Runtime.StepFlowRunner?.WaitStop(timeout);
+                worker.Wait(timeout);
+            }
             Station.Runtime.Status = StationStatus.Idle;
             log.Info($"[{Station.Name}] 已停止");
         }
