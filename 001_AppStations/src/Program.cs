@@ -5,6 +5,7 @@ using System.Threading;
 using App.Stations.Primary;
 using App.Stations.Secondary;
 using BRARAVEL.Api;
+using BRARAVEL.Api.Client.Access;
 using BRARAVEL.Api.Common.Datetime;
 using BRARAVEL.Api.Common.Logger;
 using BRARAVEL.Api.Common.Tasks;
@@ -16,6 +17,7 @@ using BRARAVEL.Api.Process;
 using BRARAVEL.Api.Process.Flows;
 using BRARAVEL.Api.Process.Stations;
 using BRARAVEL.Api.Recipe;
+using BRARAVEL.Core.Client;
 using BRARAVEL.Core.Exceptions;
 using BRARAVEL.Core.Machine;
 using BRARAVEL.Core.Motion;
@@ -95,6 +97,7 @@ namespace App.Stations
             ObjectFactory.Register<IMachineBoardControl>(board);
             ObjectFactory.Register<MotionCacher>(new MotionCacherDefault());
             ObjectFactory.Register<RecipeCacher>(new RecipeCacherDefault());
+            ObjectFactory.Register<IClientRoleAccesser>(new ClientRoleAccesserDefault());
 
             foreach (var loader in Loaders)
                 loader.Start();

@@ -131,7 +131,7 @@ namespace SqlSugar
         {
             var info = EntityInfo.Of(typeof(T));
             var columns = info.Columns.Select(c => c == info.Key
-                ? $"[{c.Name}] INTEGER PRIMARY KEY{(info.KeyIsIdentity ? " AUTOINCREMENT" : "")}"
+                ? $"[{c.Name}] {EntityInfo.SqlType(c.PropertyType)} PRIMARY KEY{(info.KeyIsIdentity ? " AUTOINCREMENT" : "")}"
                 : $"[{c.Name}] {EntityInfo.SqlType(c.PropertyType)}");
             client.Execute($"CREATE TABLE IF NOT EXISTS [{client.TableOf(typeof(T))}] ({string.Join(", ", columns)})");
         }

@@ -1,5 +1,6 @@
 using System.Linq;
 using App.Stations;
+using BRARAVEL.Api.Client.Access;
 using BRARAVEL.Api.Common.Tasks;
 using BRARAVEL.Api.Core;
 using BRARAVEL.Api.Machine.Control;
@@ -20,6 +21,7 @@ namespace BRARAVEL.Tests
 
             Assert.Equal(new[] { "NBFM", "WeightMeasurement" }, stations.Select(s => s.Name));
             Assert.Equal(3, Program.Loaders.Count);
+            Assert.False(ObjectFactory.Resolve<IClientRoleAccesser>().HasAccess("engineer"));
             Assert.All(stations, s => Assert.Equal(TaskTokenState.Running, runtime.TokenManager.TryGet(s.Id).State));
             TestApp.WaitUntil(() => stations.All(s => s.Runtime.Status == StationStatus.Idle));
 

@@ -26,6 +26,10 @@ namespace BRARAVEL.Tests
             Assert.Equal("A1", tray.FindNext(MatterStatus.OK).Code);
             Assert.Equal(1, tray.FindNext(MatterStatus.TODO).Index);
             Assert.Equal("144442", tray.ToMap());
+            var replay = new Tray(config);
+            replay.FromMap(tray.ToMap(), config.Row, config.Col);
+            Assert.Equal("144442", replay.ToMap());
+            Assert.Equal((1, 1), (replay.NumOK, replay.NumNG));
 
             var next = tray.Slots[4];
             tray.FindNext(ref next);

@@ -3,6 +3,7 @@ using NLog.Targets;
 
 namespace BRARAVEL.Api.Common.Logger
 {
+    [Target("LoggingEventTarget")]
     public class LoggingEventTarget : TargetWithLayout
     {
         readonly LogDataService logDataService = LogDataService.Instance();

@@ -116,6 +116,14 @@ namespace BRARAVEL.Api.Produce.Material.Tray
         /// <param name="cols"></param>
         public void FromMap(string map, int rows, int cols)
         {
+            // The inverse of ToMap: one result digit per slot, row-major.
+            for (int row = 0; row < rows; ++row)
+            {
+                for (int col = 0; col < cols; ++col)
+                {
+                    Slots[col + row * cols].Result = (byte)(map[col + row * cols] - '0');
+                }
+            }
             Counts();
         }
 
