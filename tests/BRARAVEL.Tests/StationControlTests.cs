@@ -39,12 +39,9 @@ namespace BRARAVEL.Tests
             return (new StationHubControlDefault(manager), station);
         }
 
-        private static StepFlow Add(Station station, string name, Step root)
+        private static StepFlow Add(Station station, Step root)
         {
-            var flow = new StepFlow { Name = name, StartId = root.Id };
-            flow.Steps.Add(root.Id, root);
-            station.Flows[name] = flow;
-            return flow;
+            return station.Flows[root.Name] = StepFlowTests.FlowOf(root);
         }
 
         [Fact]
@@ -53,7 +50,7 @@ namespace BRARAVEL.Tests
             int ticks = 0;
             var root = StepBuilder.Build("Cycle", b => b.Loop("Run", () => false, body => body.Action("Tick", null, ctx => ticks++)));
             var (hub, station) = Hub();
-            Add(station, "Cycle", root);
+            Add(station, root);
 
             hub.Reset(7);
             Assert.True(station.Runtime.ResetDone);
@@ -81,7 +78,7 @@ namespace BRARAVEL.Tests
         public void StartWhileRunningKeepsTheRunningWorker()
         {
             var (hub, station) = Hub();
-            Add(station, "Cycle", StepBuilder.Build("Cycle", b => b.Loop("Run", () => false, body => body.Action("Tick", null, ctx => { }))));
+            Add(station, StepBuilder.Build("Cycle", b => b.Loop("Run", () => false, body => body.Action("Tick", null, ctx => { }))));
             station.Control.Active("Cycle");
             hub.Start(7);
             var runner = station.Runtime.StepFlowRunner;
@@ -97,7 +94,7 @@ namespace BRARAVEL.Tests
         {
             int ticks = 0;
             var (hub, station) = Hub();
-            Add(station, "Slow", StepBuilder.Build("Slow", b => b.Loop("Run", () => false, body => body.Action("Press", null, ctx => { Thread.Sleep(300); ticks++; }))));
+            Add(station, StepBuilder.Build("Slow", b => b.Loop("Run", () => false, body => body.Action("Press", null, ctx => { Thread.Sleep(300); ticks++; }))));
             station.Control.Active("Slow");
             hub.Start(7);
             TestApp.WaitUntil(() => ticks > 0);
@@ -119,7 +116,7 @@ namespace BRARAVEL.Tests
         public void ActivatingAnUnknownFlowThrowsAndKeepsTheActiveOne()
         {
             var (_, station) = Hub();
-            var flow = Add(station, "Cycle", StepBuilder.Build("Cycle", b => b.Action("Tick", null, ctx => { })));
+            var flow = Add(station, StepBuilder.Build("Cycle", b => b.Action("Tick", null, ctx => { })));
             station.Control.Active("Cycle");
 
             Assert.Throws<KeyNotFoundException>(() => station.Control.Active("Nope"));
@@ -138,7 +135,7 @@ namespace BRARAVEL.Tests
             var station = ProcessRuntime.GetInstance().Manager.Get(1);
             TestApp.WaitUntil(() => station.Runtime.Status == StationStatus.Idle);
             var root = StepBuilder.Build("Feed", b => b.Action("Tick", null, ctx => { }));
-            var flow = Add(station, "Feed", root);
+            var flow = Add(station, root);
             flow.Transitions.Add(new StepTransition { FromStepId = root.Id, ToStepId = root.Id, Condition = (ctx, result) => throw new InvalidOperationException("sensor unplugged") });
             station.Control.Active("Feed");
 

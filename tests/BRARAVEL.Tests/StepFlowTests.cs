@@ -10,7 +10,7 @@ namespace BRARAVEL.Tests
 {
     public class StepFlowTests
     {
-        private static StepFlow FlowOf(Step root)
+        internal static StepFlow FlowOf(Step root)
         {
             var flow = new StepFlow { Name = root.Name, StartId = root.Id };
             flow.Steps.Add(root.Id, root);
