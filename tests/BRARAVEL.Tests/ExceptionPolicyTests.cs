@@ -62,7 +62,7 @@ namespace BRARAVEL.Tests
             int stops = 0;
             board.StopEvent += () => stops++;
 
-            Assert.Null(CoreWrapper.Throws(new InvalidOperationException("unexpected")));
+            Assert.NotNull(CoreWrapper.Throws(new InvalidOperationException("unexpected")));
 
             Assert.Equal(1, stops);
             Assert.True(board.IsAlarm);
@@ -81,7 +81,7 @@ namespace BRARAVEL.Tests
             board.StopEvent += () => stops++;
 
             Assert.NotNull(ApiWrapper.Throws(new ExceptionBase { Type = 784, StationId = 5 }));
-            Assert.Null(ApiWrapper.Throws(new InvalidOperationException("unexpected")));
+            Assert.NotNull(ApiWrapper.Throws(new InvalidOperationException("unexpected")));
 
             Assert.Equal(5, paused);
             Assert.Equal(1, stops);

@@ -12,17 +12,19 @@ namespace BRARAVEL.Tests
         {
             var monitor = new LatchTaskMonitorDefault(20);
             bool door = true;
-            int sensor = 0, andActions = 0, orActions = 0;
+            int sensor = 0, level = 2, andActions = 0, orActions = 0;
             monitor.AddTask("door", () => door, () => andActions++, LatchMode.AND);
             monitor.AddTask("sensor", () => sensor, () => orActions++, LatchMode.OR);
+            monitor.AddTask("level", () => level, mode: LatchMode.AND);
             monitor.AddTask("broken", () => "not a number");
             monitor.Start();
 
             TestApp.WaitUntil(() => monitor.GetResult("door") == 1 && monitor.GetResult("sensor") == 1);
             door = false;
-            sensor = 1;
+            sensor = 2;
             TestApp.WaitUntil(() => monitor.GetResult("door") == -1 && monitor.GetResult("sensor") == -1);
             System.Threading.Thread.Sleep(60);
+            Assert.Equal(1, monitor.GetResult("level"));
             Assert.Equal(1, andActions);
             Assert.Equal(1, orActions);
             Assert.NotNull(monitor.GetTask("broken").ErrorInfo);

@@ -76,7 +76,6 @@ public class ExceptionWrapper
         cntr.IsAlarm = true;
         cntr.StopAction!();
         log.Error($"未知异常: " + exception.Message, exception);
-        ClientDialogs.CreateExceptionDialog(exception);
-        return null;
+        return ClientDialogs.CreateExceptionDialog(exception);
     }
 }

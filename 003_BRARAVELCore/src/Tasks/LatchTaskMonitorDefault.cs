@@ -29,17 +29,20 @@ public class LatchTaskMonitorDefault : LatchTaskMonitor, IDisposable
     public override void AddTask<T>(string name, Func<T> check, Action action = null, LatchMode mode = LatchMode.OR)
     {
         // Re-adding a name replaces the task and clears its latch state.
-        tasks[name] = new LatchTask
+        lock (tasks)
         {
-            LatchCheck = check,
-            LatchAction = action,
-            Mode = mode
-        };
+            tasks[name] = new LatchTask
+            {
+                LatchCheck = check,
+                LatchAction = action,
+                Mode = mode
+            };
+        }
     }
 
     public override LatchTask GetTask(string name)
     {
-        return tasks.ContainsKey(name) ? tasks[name] : null;
+        lock (tasks) return tasks.ContainsKey(name) ? tasks[name] : null;
     }
     
     /// <summary>
@@ -47,18 +50,21 @@ public class LatchTaskMonitorDefault : LatchTaskMonitor, IDisposable
     /// </summary>
     public override int GetResult(string name)
     {
-        return tasks.ContainsKey(name) ? tasks[name].LatchResult : 0;
+        lock (tasks) return tasks.ContainsKey(name) ? tasks[name].LatchResult : 0;
     }
     
 
     // 重置
     public override void Reset(string name)
     {
-        if (tasks.ContainsKey(name))
+        lock (tasks)
         {
-            tasks[name].LatchResult = 0;
-            tasks[name].ErrorInfo = null;
-            tasks[name].Initialized = false;
+            if (tasks.ContainsKey(name))
+            {
+                tasks[name].LatchResult = 0;
+                tasks[name].ErrorInfo = null;
+                tasks[name].Initialized = false;
+            }
         }
     }
 
@@ -78,10 +84,12 @@ public class LatchTaskMonitorDefault : LatchTaskMonitor, IDisposable
     }
 
     /// <summary>
-    /// Runs on a timer thread; latched or failed tasks are skipped until reset.
+    /// Runs on a timer thread; latched or failed tasks are skipped until reset. The lock keeps the
+    /// pass apart from AddTask and Reset, and from a pass that a slow check makes overlap.
     /// </summary>
     private void RunAllTasks()
     {
+        lock (tasks)
         foreach (var kv in tasks)
         {
             if (kv.Value.LatchResult == LATCH_VAL) continue;
@@ -98,8 +106,8 @@ public class LatchTaskMonitorDefault : LatchTaskMonitor, IDisposable
                     if (kv.Value.Initialized)
                     {
                         // AND latches when any check returns 0; since the result is 1 beforehand,
-                        // it stays 1 only while every check is non-zero.
-                        kv.Value.LatchResult &= checkValue;
+                        // it stays 1 only while every check is non-zero (any non-zero counts as 1).
+                        kv.Value.LatchResult &= checkValue == 0 ? 0 : 1;
                         kv.Value.LatchResult = kv.Value.LatchResult == 0 ? LATCH_VAL : 1;
                     }
                     else
@@ -112,9 +120,9 @@ public class LatchTaskMonitorDefault : LatchTaskMonitor, IDisposable
                 {
                     if (kv.Value.Initialized)
                     {
-                        // OR stays 1 while checks return 0; a result of 1 ANDed with an odd value
-                        // latches, so with int checks an even non-zero value such as 2 does not.
-                        kv.Value.LatchResult &= checkValue;
+                        // OR stays 1 while checks return 0; any non-zero check, counted as 1,
+                        // latches.
+                        kv.Value.LatchResult &= checkValue == 0 ? 0 : 1;
                         kv.Value.LatchResult = kv.Value.LatchResult == 0 ? 1 : LATCH_VAL;
                     }
                     else

@@ -50,10 +50,10 @@ public class TaskTokenManagerDefault : TaskTokenManager
             State = TaskTokenState.Ready
         };
 
-        // Another thread may have stored a token meanwhile; it is overwritten, so the caller
-        // always gets the new one.
-        var added = taskTokens.AddOrUpdate(id, newToken, (k, oldToken) => newToken);
-        OnTokenCreated(added);
+        // Another thread may have stored a live token meanwhile; that one is kept and returned,
+        // and only a new token raises TokenCreated.
+        var added = taskTokens.AddOrUpdate(id, newToken, (k, oldToken) => oldToken.State != TaskTokenState.Stopped ? oldToken : newToken);
+        if (added == newToken) OnTokenCreated(added);
         return added;
     }
 

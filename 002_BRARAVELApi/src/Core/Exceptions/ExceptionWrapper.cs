@@ -80,10 +80,7 @@ namespace BRARAVEL.Api.Core.Exceptions
                 machineBoardControl.IsAlarm = true;
                 machineBoardControl.StopAction();
                 log.Error("未知异常: " + exception.Message, exception);
-                // For exceptions outside ExceptionBase the dialog's return value is discarded and
-                // null is returned, unlike the graded paths.
-                ClientDialogs.CreateExceptionDialog(exception);
-                return default;
+                return ClientDialogs.CreateExceptionDialog(exception);
             }
         }
         #endregion

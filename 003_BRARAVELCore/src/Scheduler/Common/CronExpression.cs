@@ -146,6 +146,7 @@ namespace BRARAVEL.Core.Scheduler.Common
                 {
                     var stepParts = part.Split('/');
                     int step = int.Parse(stepParts[1]);
+                    if (step <= 0) throw new ArgumentException($"Cron步长必须大于0: {part}");
                     int start = min;
                     int end = max;
                     if (stepParts[0] != "*")
