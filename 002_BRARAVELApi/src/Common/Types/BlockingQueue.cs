@@ -20,5 +20,10 @@ namespace BRARAVEL.Api.Common.Types
         {
             return items.Take();
         }
+
+        public bool TryTake(out T item)
+        {
+            return items.TryTake(out item);
+        }
     }
 }

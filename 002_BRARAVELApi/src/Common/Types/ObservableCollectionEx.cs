@@ -138,7 +138,7 @@ namespace BRARAVEL.Api.Common.Types
         /// The newest entry sits just before currentIndex, or in the last slot when currentIndex is
         /// 0. Before any Add this returns the default value 0.
         /// </summary>
-        public int Take() => currentIndex > 0 ? buffer[currentIndex - 1].value : buffer[capacity - 1].value;
+        public int Take() { lock (_lock) return currentIndex > 0 ? buffer[currentIndex - 1].value : buffer[capacity - 1].value; }
 
         // 获取在指定时间戳之后的所有值
         public List<int> GetDataAfter(long ticks)
@@ -171,7 +171,7 @@ namespace BRARAVEL.Api.Common.Types
         public static MessageQueue<T> Instance()
         {
             if (instance == null)
-                instance = new MessageQueue<T>();
+                System.Threading.Interlocked.CompareExchange(ref instance, new MessageQueue<T>(), null);
 
             return instance;
         }
@@ -194,10 +194,9 @@ namespace BRARAVEL.Api.Common.Types
 
         public void Clear()
         {
-            // The queue is drained by taking items one at a time.
-            while (queue.Count > 0)
+            // The queue is drained by taking items one at a time, without blocking once empty.
+            while (queue.TryTake(out _))
             {
-                Get();
             }
         }
     }
