@@ -82,6 +82,8 @@ namespace BRARAVEL.Tests
             Assert.Equal("", CommonUtil.GetStringValue(DBNull.Value));
             Assert.True(CommonUtil.GetBoolValue("true"));
             Assert.Equal((short)258, CommonUtil.AutoConvertToValue(new byte[] { 2, 1 }));
+            Assert.Equal(0x030201L, CommonUtil.AutoConvertToValue(new byte[] { 1, 2, 3 }));
+            Assert.Equal(0x030201UL, CommonUtil.AutoConvertToUnsignedValue(new byte[] { 1, 2, 3 }));
             Assert.Equal(new byte[] { 0, 0, 1, 2 }, CommonUtil.GetIntReversedByteValue(0x0102, 4));
             Assert.Equal(new byte[] { 2, 1 }, CommonUtil.ToFixedBytes(0x0102, 2));
 

@@ -112,6 +112,7 @@ namespace BRARAVEL.Tests
             Assert.Equal(0, record.Total + record.NumOK + record.NumNG);
             Assert.Equal(0L, record.ConsumeAll);
             Assert.Equal(0f, record.GetYield());
+            Assert.Equal(0f, record.GetUph());
         }
     }
 }

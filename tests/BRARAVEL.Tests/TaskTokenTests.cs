@@ -45,6 +45,13 @@ namespace BRARAVEL.Tests
             Assert.True(worker.Wait(2000));
             Assert.True(token.IsStopped());
             Assert.True(token.IsCancelled());
+
+            token.Restart();
+            token.Pause();
+            var blocked = Task.Run(() => token.SetWaitPoint());
+            TestApp.WaitUntil(token.IsPaused);
+            token.Cancel();
+            Assert.True(blocked.Wait(2000));
         }
 
         [Fact]

@@ -31,6 +31,9 @@ namespace BRARAVEL.Tests
             Assert.Equal("144442", replay.ToMap());
             Assert.Equal((1, 1), (replay.NumOK, replay.NumNG));
 
+            TraySlot first = null;
+            tray.FindNext(ref first);
+            Assert.Equal(0, first.Index);
             var next = tray.Slots[4];
             tray.FindNext(ref next);
             Assert.Equal(5, next.Index);

@@ -14,9 +14,9 @@ namespace BRARAVEL.Tests
     public class VisionTests
     {
         /// <summary>
-        /// Answers every read with one fixed reply, or with nothing when reply is null.
+        /// Answers every read with the reply made from what was read, or with nothing when that is null.
         /// </summary>
-        private static TcpListener ReplyWith(string reply)
+        private static TcpListener ReplyWith(Func<string, string> reply)
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
@@ -27,8 +27,13 @@ namespace BRARAVEL.Tests
                     using (var client = listener.AcceptTcpClient())
                     {
                         var stream = client.GetStream();
-                        while (stream.Read(new byte[4096], 0, 4096) > 0)
-                            if (reply != null) stream.Write(Encoding.UTF8.GetBytes(reply), 0, Encoding.UTF8.GetByteCount(reply));
+                        var buffer = new byte[4096];
+                        int count;
+                        while ((count = stream.Read(buffer, 0, 4096)) > 0)
+                        {
+                            var answer = reply(Encoding.UTF8.GetString(buffer, 0, count));
+                            if (answer != null) stream.Write(Encoding.UTF8.GetBytes(answer), 0, Encoding.UTF8.GetByteCount(answer));
+                        }
                     }
                 }
                 catch (Exception) { }
@@ -92,6 +97,12 @@ namespace BRARAVEL.Tests
                 var reply = request.FromResponse(clientBase.GetResult());
 
                 Assert.Equal("P", reply.ZalroDexSubProtocol.ProductCode);
+
+                clientBase.Enabled = false;
+                Assert.Throws<VisionException>(() => clientBase.Request(request.ToRequest(), true));
+                clientBase.Enabled = true;
+                clientBase.Request(request.ToRequest(), true);
+                Assert.Equal("P", request.FromResponse(clientBase.GetResult()).ZalroDexSubProtocol.ProductCode);
             }
         }
 
@@ -105,16 +116,22 @@ namespace BRARAVEL.Tests
             var refused = RequestError(port, 500);
             Assert.Equal(VisionException.Conn_Fail, refused.Type);
 
-            var silent = ReplyWith(null);
+            var silent = ReplyWith(request => null);
             var start = DateTime.Now;
             var timeout = RequestError(PortOf(silent), 300);
             Assert.Equal(VisionException.Receive_Timeout, timeout.Type);
             Assert.True(DateTime.Now - start < TimeSpan.FromSeconds(3));
             silent.Stop();
 
-            var garbled = ReplyWith("garbage");
+            var garbled = ReplyWith(request => "garbage");
             Assert.Equal(VisionException.Parse_Error, RequestError(PortOf(garbled), 1000).Type);
             garbled.Stop();
+
+            var ackOnly = ReplyWith(request => request.Replace("SKV0,T,", "SKV0,R,"));
+            var late = new ZalroDexClient(PortOf(ackOnly), 300).Request("M", "F", "P", null, r => { }, r => { });
+            var error = Assert.Throws<AggregateException>(() => late.Wait(2000));
+            Assert.Equal(VisionException.Receive_Timeout, ((VisionException)error.InnerException).Type);
+            ackOnly.Stop();
         }
 
         [Theory]

@@ -97,7 +97,8 @@ namespace BRARAVEL.Api.Common
                     return BitConverter.ToInt64(bytes, 0);
             }
 
-            return BitConverter.ToInt64(bytes, 0);
+            // Other lengths are read as a long, a short array padded with zero high bytes.
+            return BitConverter.ToInt64(bytes.Concat(new byte[8]).ToArray(), 0);
         }
 
         /// <summary>
@@ -120,7 +121,7 @@ namespace BRARAVEL.Api.Common
                     return BitConverter.ToUInt64(bytes, 0);
             }
 
-            return BitConverter.ToUInt64(bytes, 0);
+            return BitConverter.ToUInt64(bytes.Concat(new byte[8]).ToArray(), 0);
         }
 
         #region Modbus

@@ -20,29 +20,29 @@ namespace BRARAVEL.Api.Common.Logger
 
             return instance;
         }
-        private readonly object lockEventObject = new object();
+        internal readonly object lockEventObject = new object();
         /// <summary>
         /// Each view collection has its own lock object, so WPF synchronizes reads of one view
-        /// independently of the others.
+        /// independently of the others; the log targets take the same lock to write.
         /// </summary>
         public ObservableCollection<LoggingEventModel> LogEventModels { get; set; } = new ObservableCollection<LoggingEventModel>();
 
-        private readonly object lockProductionObject = new object();
+        internal readonly object lockProductionObject = new object();
         public ObservableCollection<LoggingEventModel> LogProductionModels { get; set; } = new ObservableCollection<LoggingEventModel>();
 
-        private readonly object lockParameterObject = new object();
+        internal readonly object lockParameterObject = new object();
         public ObservableCollection<LoggingEventModel> LogParameterModels { get; set; } = new ObservableCollection<LoggingEventModel>();
 
-        private readonly object lockProcessObject = new object();
+        internal readonly object lockProcessObject = new object();
         public ObservableCollection<LoggingEventModel> LogProcessModels { get; set; } = new ObservableCollection<LoggingEventModel>();
 
-        private readonly object lockActionObject = new object();
+        internal readonly object lockActionObject = new object();
         public ObservableCollection<LoggingEventModel> LogActionModels { get; set; } = new ObservableCollection<LoggingEventModel>();
 
-        private readonly object lockDefaultObject = new object();
+        internal readonly object lockDefaultObject = new object();
         public ObservableCollection<LoggingEventModel> LogDefaultModels { get; set; } = new ObservableCollection<LoggingEventModel>();
 
-        private readonly object lockEssentialObject = new object();
+        internal readonly object lockEssentialObject = new object();
         public ObservableCollection<LoggingEventModel> LogEssentialModels { get; set; } = new ObservableCollection<LoggingEventModel>();
 
         private LogDataService()

@@ -13,12 +13,15 @@ namespace BRARAVEL.Api.Common.Logger
         {
             // 允许部分线程执行操作以访问它们自己的集合,前提是访问必须是线程安全的
             // 如从集合派生的类中实现集合的序列化程序(例:与xml/json等格式相互转化的数据模型)
-            logDataService.LogDefaultModels.Insert(0, new LoggingEventModel(loggingEvent));
-            // Each write adds one entry at index 0. When the count hits 1000, the bottom entry is
-            // dropped, leaving the 999 newest.
-            if (logDataService.LogDefaultModels.Count == LOGVIEW_MAXLINE)
+            lock (logDataService.lockDefaultObject)
             {
-                logDataService.LogDefaultModels.RemoveAt(LOGVIEW_MAXLINE - 1);
+                logDataService.LogDefaultModels.Insert(0, new LoggingEventModel(loggingEvent));
+                // Each write adds one entry at index 0. When the count hits 1000, the bottom entry is
+                // dropped, leaving the 999 newest.
+                if (logDataService.LogDefaultModels.Count == LOGVIEW_MAXLINE)
+                {
+                    logDataService.LogDefaultModels.RemoveAt(LOGVIEW_MAXLINE - 1);
+                }
             }
         }
     }

@@ -11,12 +11,15 @@ namespace BRARAVEL.Api.Common.Logger
         {
             // 允许部分线程执行操作以访问它们自己的集合,前提是访问必须是线程安全的
             // 如从集合派生的类中实现集合的序列化程序(例:与xml/json等格式相互转化的数据模型)
-            logDataService.LogEventModels.Add(new LoggingEventModel(loggingEvent));
-            // Unlike the NLog targets, entries are appended here, so the oldest sits at index 0
-            // and is dropped when the count reaches 1000.
-            if (logDataService.LogEventModels.Count == LOGVIEW_MAXLINE)
+            lock (logDataService.lockEventObject)
             {
-                logDataService.LogEventModels.RemoveAt(0);
+                logDataService.LogEventModels.Add(new LoggingEventModel(loggingEvent));
+                // Unlike the NLog targets, entries are appended here, so the oldest sits at index 0
+                // and is dropped when the count reaches 1000.
+                if (logDataService.LogEventModels.Count == LOGVIEW_MAXLINE)
+                {
+                    logDataService.LogEventModels.RemoveAt(0);
+                }
             }
         }
     }

@@ -12,12 +12,15 @@ namespace BRARAVEL.Api.Common.Logger
         {
             // 允许部分线程执行操作以访问它们自己的集合,前提是访问必须是线程安全的
             // 如从集合派生的类中实现集合的序列化程序(例:与xml/json等格式相互转化的数据模型)
-            logDataService.LogEventModels.Insert(0, new LoggingEventModel(loggingEvent));
-            // Each write inserts one entry at the top, so the count reaches exactly 1000. Dropping
-            // the last entry keeps the 999 newest.
-            if (logDataService.LogEventModels.Count == LOGVIEW_MAXLINE)
+            lock (logDataService.lockEventObject)
             {
-                logDataService.LogEventModels.RemoveAt(LOGVIEW_MAXLINE - 1);
+                logDataService.LogEventModels.Insert(0, new LoggingEventModel(loggingEvent));
+                // Each write inserts one entry at the top, so the count reaches exactly 1000. Dropping
+                // the last entry keeps the 999 newest.
+                if (logDataService.LogEventModels.Count == LOGVIEW_MAXLINE)
+                {
+                    logDataService.LogEventModels.RemoveAt(LOGVIEW_MAXLINE - 1);
+                }
             }
         }
     }

@@ -13,12 +13,15 @@ namespace BRARAVEL.Api.Common.Logger
         {
             // 允许部分线程执行操作以访问它们自己的集合,前提是访问必须是线程安全的
             // 如从集合派生的类中实现集合的序列化程序(例:与xml/json等格式相互转化的数据模型)
-            logDataService.LogParameterModels.Insert(0, new LoggingEventModel(loggingEvent));
-            // Entries are inserted at index 0, one per write. Reaching 1000 drops the last, oldest
-            // entry, so 999 remain, newest first.
-            if (logDataService.LogParameterModels.Count == LOGVIEW_MAXLINE)
+            lock (logDataService.lockParameterObject)
             {
-                logDataService.LogParameterModels.RemoveAt(LOGVIEW_MAXLINE - 1);
+                logDataService.LogParameterModels.Insert(0, new LoggingEventModel(loggingEvent));
+                // Entries are inserted at index 0, one per write. Reaching 1000 drops the last, oldest
+                // entry, so 999 remain, newest first.
+                if (logDataService.LogParameterModels.Count == LOGVIEW_MAXLINE)
+                {
+                    logDataService.LogParameterModels.RemoveAt(LOGVIEW_MAXLINE - 1);
+                }
             }
         }
     }

@@ -13,12 +13,15 @@ namespace BRARAVEL.Api.Common.Logger
         {
             // 允许部分线程执行操作以访问它们自己的集合,前提是访问必须是线程安全的
             // 如从集合派生的类中实现集合的序列化程序(例:与xml/json等格式相互转化的数据模型)
-            logDataService.LogProcessModels.Insert(0, new LoggingEventModel(loggingEvent));
-            // Each write adds one entry on top, so the count lands exactly on 1000. Removing the
-            // bottom entry keeps the 999 newest.
-            if (logDataService.LogProcessModels.Count == LOGVIEW_MAXLINE)
+            lock (logDataService.lockProcessObject)
             {
-                logDataService.LogProcessModels.RemoveAt(LOGVIEW_MAXLINE - 1);
+                logDataService.LogProcessModels.Insert(0, new LoggingEventModel(loggingEvent));
+                // Each write adds one entry on top, so the count lands exactly on 1000. Removing the
+                // bottom entry keeps the 999 newest.
+                if (logDataService.LogProcessModels.Count == LOGVIEW_MAXLINE)
+                {
+                    logDataService.LogProcessModels.RemoveAt(LOGVIEW_MAXLINE - 1);
+                }
             }
         }
     }

@@ -319,8 +319,10 @@ namespace BRARAVEL.Api.Common.Tasks
         /// </summary>
         public void Cancel()
         {
-            // Unlike Stop, this applies in any state and leaves the reset event as it is.
+            // Unlike Stop, this applies in any state. It sets the reset event, so a worker held in
+            // SetWaitPoint wakes and sees Stopping.
             CancelSource.Cancel();
+            ResetEvent.Set();
             OnStopping?.Invoke();
             State = TaskTokenState.Stopping;
         }

@@ -15,20 +15,11 @@ namespace BRARAVEL.Api.Common.Tasks
 
         public static TaskToken Add(int id)
         {
-            // Adding an id that already exists cancels the old token and replaces it, so workers
-            // still holding the old token see it cancelled.
-            if (taskTokens.ContainsKey(id))
-            {
-                taskTokens.TryRemove(id, out var token);
-                token?.Cancel();
-            }
+            // Adding an id that already exists cancels the old token and replaces it in one step,
+            // so workers still holding the old token see it cancelled and the id is never missing.
             TaskToken taskToken = new TaskToken { Id = id };
-            // The add can fail if another thread inserted the same id in between; the result is
-            // then null, which the static helpers treat as cancelled or no-op.
-            bool result = taskTokens.TryAdd(id, taskToken);
-            if (result)
-                return taskToken;
-            return null;
+            taskTokens.AddOrUpdate(id, taskToken, (k, token) => { token?.Cancel(); return taskToken; });
+            return taskToken;
         }
 
         public static void AddAll()
@@ -52,8 +43,8 @@ namespace BRARAVEL.Api.Common.Tasks
         {
             if (!taskTokens.ContainsKey(id))
             {
-                // The check-then-add is not atomic. A concurrent remove in Add can make the
-                // indexer below throw KeyNotFoundException.
+                // The check-then-add is not atomic; a token added meanwhile by another thread is
+                // replaced.
                 Add(id);
             }
             return taskTokens[id];

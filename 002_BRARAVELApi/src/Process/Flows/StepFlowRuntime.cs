@@ -67,10 +67,13 @@ namespace BRARAVEL.Api.Process.Flows
             if (step.Runtime.WaitConsume.TotalMilliseconds > 0) trace.WaitConsume = (int) step.Runtime.WaitConsume.TotalMilliseconds;
             if (step.Runtime.RunConsume.TotalMilliseconds > 0) trace.RunConsume = (int) step.Runtime.RunConsume.TotalMilliseconds;
             
-            Traces.Add(trace);
-            if (Traces.Count == Trace_Max) // 只保留有限条记录
+            lock (lockObject)
             {
-                Traces.RemoveAt(0);
+                Traces.Add(trace);
+                if (Traces.Count == Trace_Max) // 只保留有限条记录
+                {
+                    Traces.RemoveAt(0);
+                }
             }
         }
     }

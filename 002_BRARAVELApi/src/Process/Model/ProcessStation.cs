@@ -52,7 +52,7 @@ namespace BRARAVEL.Api.Process.Model
         {
             var processStation = GetProcessStation(stationId);
             if (fromStorage)
-                ProcessStorage.LoadStationData(this, new[] { key });
+                ProcessStorage.LoadStationData(processStation, new[] { key });
 
             if ((processStation.DataMapping.ContainsKey(key)))
             {
@@ -110,7 +110,7 @@ namespace BRARAVEL.Api.Process.Model
             log.Debug($"Set Station[{stationId}] Data , key: {key}, value: {value}");
             if (toStorage)
             {
-                ProcessStorage.SaveStationData(this, new[] { key }, true);
+                ProcessStorage.SaveStationData(processStation, new[] { key }, true);
             }
         }
 
@@ -124,7 +124,7 @@ namespace BRARAVEL.Api.Process.Model
             var result = processStation.DataMapping.TryRemove(key, out var _);
             // Storage is touched only when a key was actually removed from the cache.
             if (result && toStorage)
-                ProcessStorage.DeleteStationData(this, new[] { key });
+                ProcessStorage.DeleteStationData(processStation, new[] { key });
         }
 
         /// <summary>
@@ -135,7 +135,7 @@ namespace BRARAVEL.Api.Process.Model
             var processStation = GetProcessStation(stationId);
             processStation.DataMapping.Clear();
             if (toStorage)
-                ProcessStorage.DeleteStationDataAll(this);
+                ProcessStorage.DeleteStationDataAll(processStation);
         }
         #endregion
 
@@ -170,7 +170,7 @@ namespace BRARAVEL.Api.Process.Model
         public int GetStationStatus(int matType, int stationId = -1, bool fromStorage = false)
         {
             if (fromStorage)
-                ProcessStorage.LoadStationStatus(this, new[] { matType }, true);
+                ProcessStorage.LoadStationStatus(GetProcessStation(stationId), new[] { matType }, true);
 
             var processStation = GetProcessStation(stationId);
             // A missing matType leaves v at 0, so an absent status and status 0 read the same.
@@ -211,7 +211,7 @@ namespace BRARAVEL.Api.Process.Model
             log.Debug($"Set Station[{stationId}] Status, matType: {matType}, status check: {status == v}, val: (expected:{status}, actual:{v})");
             if (toStorage)
             {
-                ProcessStorage.SaveStationStatus(this, new[] { matType }, true);
+                ProcessStorage.SaveStationStatus(processStation, new[] { matType }, true);
             }
         }
 
@@ -225,7 +225,7 @@ namespace BRARAVEL.Api.Process.Model
             var result = processStation.MatStatuses.TryRemove(matType, out _);
             // Storage is deleted only when the status existed in the cache.
             if (result && toStorage)
-                ProcessStorage.DeleteStationStatus(this, new[] { matType });
+                ProcessStorage.DeleteStationStatus(processStation, new[] { matType });
         }
 
         /// <summary>
@@ -236,7 +236,7 @@ namespace BRARAVEL.Api.Process.Model
             var processStation = GetProcessStation(stationId);
             processStation.MatStatuses.Clear();
             if (toStorage)
-                ProcessStorage.DeleteStationStatusAll(this);
+                ProcessStorage.DeleteStationStatusAll(processStation);
         }
         #endregion
 

@@ -106,7 +106,8 @@ namespace BRARAVEL.Api.Produce.Record
         {
             // ConsumeAll is in ticks, 10,000,000 per second, and the integer division cuts it to
             // whole seconds first. Example: 120 units over 1800 s gives 120 * 3600 / 1800 = 240.
-            return Total * 3600f / (ConsumeAll / 10000000L);
+            // Under one whole second, as after a clear, gives 0.
+            return ConsumeAll / 10000000L == 0 ? 0f : Total * 3600f / (ConsumeAll / 10000000L);
         }
 
         // 对象信息字符串化

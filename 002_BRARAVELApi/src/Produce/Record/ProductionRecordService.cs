@@ -395,8 +395,9 @@ namespace BRARAVEL.Api.Produce.Record
         }
 
         /// <summary>
-        /// Uses AS(tableName) instead of remapping, takes no lock and creates no table, so every
-        /// month table in the range must already exist. The month queries are joined by UNION ALL.
+        /// Uses AS(tableName) instead of remapping and creates no table, so every month table in
+        /// the range must already exist. The month queries are joined by UNION ALL, under the
+        /// same lock as the other queries on the shared client.
         /// </summary>
         public List<TEntity> QueryCrossTables<TEntity>(string productCodePrefix, DateTime startTime, DateTime endTime) where TEntity : class, IShardingEntity, new()
         {
@@ -411,22 +412,25 @@ namespace BRARAVEL.Api.Produce.Record
 
             if (tableNames.Count == 0) return new List<TEntity>();
 
-            var queryables = new List<ISugarQueryable<TEntity>>();
-            foreach (var tableName in tableNames)
+            lock (lockObj)
             {
-                var query = runDataDb.Queryable<TEntity>().AS(tableName)
-                    .Where(r => r.UpdateTime >= startTime && r.UpdateTime <= endTime);
-
-                if (!string.IsNullOrEmpty(productCodePrefix))
+                var queryables = new List<ISugarQueryable<TEntity>>();
+                foreach (var tableName in tableNames)
                 {
-                    query = query.Where(r => r.ProductCode.StartsWith(productCodePrefix));
+                    var query = runDataDb.Queryable<TEntity>().AS(tableName)
+                        .Where(r => r.UpdateTime >= startTime && r.UpdateTime <= endTime);
+
+                    if (!string.IsNullOrEmpty(productCodePrefix))
+                    {
+                        query = query.Where(r => r.ProductCode.StartsWith(productCodePrefix));
+                    }
+
+                    queryables.Add(query);
                 }
 
-                queryables.Add(query);
+                var unionAll = runDataDb.UnionAll<TEntity>(queryables);
+                return unionAll.ToList();
             }
-
-            var unionAll = runDataDb.UnionAll<TEntity>(queryables);
-            return unionAll.ToList();
         }
 
         /// <summary>

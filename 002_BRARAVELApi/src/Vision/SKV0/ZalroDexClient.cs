@@ -104,9 +104,9 @@ namespace BRARAVEL.Api.Vision.SKV0
                     catch (Exception ex)
                     {
                         log.Error("获取视觉结果异常: " + ex.Message, ex);
+                        throw;
                     }
-                    // If GetResult failed, response stays null and FromResponse throws; that error
-                    // is logged here.
+                    // A failed read or a bad result is logged and faults the returned task.
                     try
                     {
                         resultAction?.Invoke(zalroDexRequest.FromResponse(response));
@@ -114,6 +114,7 @@ namespace BRARAVEL.Api.Vision.SKV0
                     catch (Exception ex)
                     {
                         log.Error("处理视觉结果异常: " + ex.Message, ex);
+                        throw;
                     }
                 });
             }

@@ -35,7 +35,7 @@ namespace BRARAVEL.Api.Vision.SKV0
         }
         public TCPClient Connect()
         {
-            // Returns null when disabled; the callers then dereference client and fail.
+            // Returns null when disabled; the requests then fail and keep the client.
             if (!Enabled)
                 return null;
             if (client != null)
@@ -52,7 +52,8 @@ namespace BRARAVEL.Api.Vision.SKV0
         {
             try
             {
-                client = Connect(100);
+                // A disabled client fails here as Conn_Fail and keeps its connection for later.
+                client = Connect(100) ?? throw new InvalidOperationException("视觉客户端未启用");
                 // The clear runs after connecting and before sending, so only replies to this
                 // request are received.
                 Reset(0);
@@ -74,7 +75,7 @@ namespace BRARAVEL.Api.Vision.SKV0
                 log.Error("send failed", ex);
                 // One retry on a fresh connection; a second send failure is thrown without
                 // wrapping.
-                client = Connect();
+                client = Connect() ?? throw new InvalidOperationException("视觉客户端未启用");
                 client.Send(requestMsg, true);
             }
             string response = null;
@@ -94,11 +95,11 @@ namespace BRARAVEL.Api.Vision.SKV0
             }
             try
             {
-                // Errors from the callback, including a validation failure, are rethrown as
-                // Parse_Error, and the original type is lost.
+                // Errors from the callback are rethrown as Parse_Error; a VisionException, such as
+                // a Result_Error from validation, keeps its type.
                 responseAction?.Invoke(response);
             }
-            catch (Exception ex)
+            catch (Exception ex) when (!(ex is VisionException))
             {
                 log.Error(ex.Message);
                 throw new VisionException
@@ -113,7 +114,7 @@ namespace BRARAVEL.Api.Vision.SKV0
         {
             try
             {
-                client = Connect(100);
+                client = Connect(100) ?? throw new InvalidOperationException("视觉客户端未启用");
                 Reset(0);
             }
             catch (Exception ex)
@@ -132,7 +133,7 @@ namespace BRARAVEL.Api.Vision.SKV0
             catch (Exception ex)
             {
                 log.Error("send failed", ex);
-                client = Connect();
+                client = Connect() ?? throw new InvalidOperationException("视觉客户端未启用");
                 client.Send(requestMsg, true);
             }
         }

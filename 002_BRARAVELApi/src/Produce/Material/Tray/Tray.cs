@@ -352,9 +352,13 @@ namespace BRARAVEL.Api.Produce.Material.Tray
         /// <param name="matter"></param>
         public void FindNext(ref TraySlot matter)
         {
-            // A null argument stays null. The next slot is found by position, using Index + 1 as
-            // the list index.
-            if (matter == null) return;
+            // A null argument becomes the first slot. The next slot is found by position, using
+            // Index + 1 as the list index.
+            if (matter == null)
+            {
+                matter = Slots.FirstOrDefault();
+                return;
+            }
             if (matter.Index == Slots.Count() - 1)
             {
                 matter = null;
