@@ -106,8 +106,8 @@ public class LatchTaskMonitorDefault : LatchTaskMonitor, IDisposable
                     if (kv.Value.Initialized)
                     {
                         // AND latches when any check returns 0; since the result is 1 beforehand,
-                        // it stays 1 only while every check is non-zero (any non-zero counts as 1).
-                        kv.Value.LatchResult &= checkValue == 0 ? 0 : 1;
+                        // it stays 1 only while every check is non-zero.
+                        kv.Value.LatchResult &= checkValue;
                         kv.Value.LatchResult = kv.Value.LatchResult == 0 ? LATCH_VAL : 1;
                     }
                     else
@@ -120,9 +120,8 @@ public class LatchTaskMonitorDefault : LatchTaskMonitor, IDisposable
                 {
                     if (kv.Value.Initialized)
                     {
-                        // OR stays 1 while checks return 0; any non-zero check, counted as 1,
-                        // latches.
-                        kv.Value.LatchResult &= checkValue == 0 ? 0 : 1;
+                        // OR stays 1 while checks return 0; any non-zero check latches.
+                        kv.Value.LatchResult &= checkValue;
                         kv.Value.LatchResult = kv.Value.LatchResult == 0 ? 1 : LATCH_VAL;
                     }
                     else
@@ -149,7 +148,7 @@ public class LatchTaskMonitorDefault : LatchTaskMonitor, IDisposable
         }
     }
 
-    // 处理 bool/int 类型的转换
+    // 处理 bool/int 类型的转换; any non-zero value counts as 1, so the AND in both modes sees 0 or 1
     private int ConvertToInt(object value)
     {
         if (value is bool boolValue)
@@ -159,6 +158,6 @@ public class LatchTaskMonitorDefault : LatchTaskMonitor, IDisposable
 
         // Non-bool results go through Convert.ToInt32, so incompatible types throw and set
         // ErrorInfo.
-        return Convert.ToInt32(value);
+        return Convert.ToInt32(value) == 0 ? 0 : 1;
     }
 }

@@ -169,10 +169,10 @@ namespace BRARAVEL.Api.Process.Model
         /// <returns></returns>
         public int GetStationStatus(int matType, int stationId = -1, bool fromStorage = false)
         {
-            if (fromStorage)
-                ProcessStorage.LoadStationStatus(GetProcessStation(stationId), new[] { matType }, true);
-
             var processStation = GetProcessStation(stationId);
+            if (fromStorage)
+                ProcessStorage.LoadStationStatus(processStation, new[] { matType }, true);
+
             // A missing matType leaves v at 0, so an absent status and status 0 read the same.
             processStation.MatStatuses.TryGetValue(matType, out var v);
 
